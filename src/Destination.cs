@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Destination : MonoBehaviour
+{
+    public string destinationText;
+}

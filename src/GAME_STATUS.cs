@@ -1,0 +1,5 @@
+public enum GAME_STATUS
+{
+    GAME_PLAY,
+    PAUSE
+}
