@@ -22,7 +22,7 @@ public class LevelSelection : UIScreen
         Debug.Log(level.ToString());
         Debug.Log(PlayerPrefsX.GetIntArray(AppConstants.LEVEL)[Singleton<GameManager>.Instance.currentLocation - 1]);
         Singleton<GameManager>.Instance.buttonSound.Play();
-        if (level <= PlayerPrefsX.GetIntArray(AppConstants.LEVEL)[Singleton<GameManager>.Instance.currentLocation])
+        if (level <= PlayerPrefsX.GetIntArray(AppConstants.LEVEL)[Singleton<GameManager>.Instance.currentLocation - 1])
         {
             Singleton<GameManager>.Instance.currentLevel = level;
             GameManager.UI.Show(SCREEN_NAME.SELECTION_MENU);
