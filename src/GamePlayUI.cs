@@ -222,6 +222,7 @@ public class GamePlayUI : UIScreen
         // Adds the reward to whatever the coins label shows. The label must hold a plain integer,
         // or int.Parse throws.
         coinsText.text = (int.Parse(coinsText.text) + amount).ToString();
+        GameManager.CONTROLLER.coinsEarned += amount;
     }
 
     /// <summary>
@@ -239,5 +240,7 @@ public class GamePlayUI : UIScreen
 
     public void DisableMiniMap()
     {
+        MiniMap.SetActive(false);
+        miniMap.SetActive(false);
     }
 }

@@ -65,49 +65,49 @@ public class LevelComplete : UIScreen
                 {
                     levels[i] = 5;
                 }
+                PlayerPrefsX.SetIntArray(AppConstants.LEVEL, levels);
             }
-            PlayerPrefsX.SetIntArray(AppConstants.LEVEL, levels);
-        }
-        else if (Singleton<GameManager>.Instance.currentLevel == 5)
-        {
-            for (int i = 0; i < 10; i++)
+            else if (Singleton<GameManager>.Instance.currentLevel == 5)
             {
-                levels[i] = 6;
+                for (int i = 0; i < 10; i++)
+                {
+                    levels[i] = 6;
+                }
+                PlayerPrefsX.SetIntArray(AppConstants.LEVEL, levels);
             }
-            PlayerPrefsX.SetIntArray(AppConstants.LEVEL, levels);
-        }
-        else if (Singleton<GameManager>.Instance.currentLevel == 6)
-        {
-            for (int i = 0; i < 10; i++)
+            else if (Singleton<GameManager>.Instance.currentLevel == 6)
             {
-                levels[i] = 7;
+                for (int i = 0; i < 10; i++)
+                {
+                    levels[i] = 7;
+                }
+                PlayerPrefsX.SetIntArray(AppConstants.LEVEL, levels);
             }
-            PlayerPrefsX.SetIntArray(AppConstants.LEVEL, levels);
-        }
-        else if (Singleton<GameManager>.Instance.currentLevel == 7)
-        {
-            for (int i = 0; i < 10; i++)
+            else if (Singleton<GameManager>.Instance.currentLevel == 7)
             {
-                levels[i] = 8;
+                for (int i = 0; i < 10; i++)
+                {
+                    levels[i] = 8;
+                }
+                PlayerPrefsX.SetIntArray(AppConstants.LEVEL, levels);
             }
-            PlayerPrefsX.SetIntArray(AppConstants.LEVEL, levels);
-        }
-        else if (Singleton<GameManager>.Instance.currentLevel == 8)
-        {
-            for (int i = 0; i < 10; i++)
+            else if (Singleton<GameManager>.Instance.currentLevel == 8)
             {
-                levels[i] = 9;
-            }
-            PlayerPrefsX.SetIntArray(AppConstants.LEVEL, levels);
+                for (int i = 0; i < 10; i++)
+                {
+                    levels[i] = 9;
+                }
+                PlayerPrefsX.SetIntArray(AppConstants.LEVEL, levels);
 
-        }
-        else if (Singleton<GameManager>.Instance.currentLevel == 9)
-        {
-            for (int i = 0; i < 10; i++)
-            {
-                levels[i] = 10;
             }
-            PlayerPrefsX.SetIntArray(AppConstants.LEVEL, levels);
+            else if (Singleton<GameManager>.Instance.currentLevel == 9)
+            {
+                for (int i = 0; i < 10; i++)
+                {
+                    levels[i] = 10;
+                }
+                PlayerPrefsX.SetIntArray(AppConstants.LEVEL, levels);
+            }
         }
         Debug.Log("aaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaa");
         // Keeps the larger remaining time. The key is the prefix plus the level number only, not

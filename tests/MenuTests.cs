@@ -79,8 +79,8 @@ public class MenuTests
         for (int i = 0; i < 3; i++)
         {
             Game.Run("LevelSelection.OnControlsIndicatorButton", "LevelSelection.OnModeIndicatorButton");
-            Assert.Equal(controls[i], Game.Active<UIScreen>().transform.Find("Controls").GetComponent<UnityEngine.UI.Text>().text);
-            Assert.Equal(modes[i], Game.Active<UIScreen>().transform.Find("Difficulty").GetComponent<UnityEngine.UI.Text>().text);
+            Assert.Equal(controls[i], Game.Get<UnityEngine.UI.Text>("Controls").text);
+            Assert.Equal(modes[i], Game.Get<UnityEngine.UI.Text>("Difficulty").text);
             Assert.Equal((i + 1) % 3 + 1, Game.Manager.controlsType);
             Assert.Equal((i + 1) % 3 + 1, Game.Manager.mode);
         }
