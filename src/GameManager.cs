@@ -38,5 +38,23 @@ public class GameManager : Singleton<GameManager>
             PlayerPrefsX.SetIntArray(AppConstants.LEVEL, new int[] { 1, 1, 1, 1, 1, 1, 1, 1, 1, 1 });
             PlayerPrefsX.SetBool(AppConstants.IS_UNLOCKED_CAR + 1, true);
         }
+        ConsoliAds.Instance.onRewardedVideoCompleted = OnRewardedVideoCompleted;
+    }
+
+    void Update()
+    {
+        buttonSound.mute = !isSound;
+    }
+
+    /// <summary>
+    /// Hands a watched rewarded video to the bus picker, once per visit of it.
+    /// </summary>
+    void OnRewardedVideoCompleted()
+    {
+        if (!isVideoShown && SelectionMenu.Instance != null && SelectionMenu.Instance.gameObject.activeInHierarchy)
+        {
+            isVideoShown = true;
+            SelectionMenu.Instance.OnRewardedVideoCompleted();
+        }
     }
 }

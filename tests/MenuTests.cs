@@ -138,4 +138,30 @@ public class MenuTests
         Assert.Equal(1, Game.Manager.selectedVehicle);
         Assert.Equal(SCREEN_NAME.LOADING, Game.Shown);
     }
+
+    [Fact]
+    public void SoundOffMutesTheButtonSound()
+    {
+        Game.Start();
+        Game.Run("MainMenu.OnSettingsButton", "SettingsMenu.OnSoundIndicatorButton", "SettingsMenu.OnControlsIndicatorButton");
+        Assert.False(Game.Manager.buttonSound.isPlaying);
+        Game.Run("SettingsMenu.OnSoundIndicatorButton", "SettingsMenu.OnControlsIndicatorButton");
+        Assert.True(Game.Manager.buttonSound.isPlaying);
+    }
+
+    [Fact]
+    public void RewardedVideoUnlocksTheShownBusOnlyWhenReady()
+    {
+        Game.Start();
+        Game.Run("MainMenu.OnFreeRideButton", "LocationSelection.OnLocationButton 1", "SelectionMenu.OnNavigateNextButton", "SelectionMenu.OnRewardedVideoButton", "SelectionMenu.OnPlayButton");
+        Assert.True(Game.Visible("DialogueBox") && Game.Visible("Lock"));
+        Assert.Equal(SCREEN_NAME.SELECTION_MENU, Game.Shown);
+        ConsoliAds.Instance.Ready(4, true);
+        Game.Run("SelectionMenu.OnRewardedVideoButton");
+        Assert.False(Game.Visible("Lock") || Game.Visible("WatchVideo"));
+        Assert.True(PlayerPrefsX.GetBool(AppConstants.IS_UNLOCKED_CAR + 2));
+        Game.Run("SelectionMenu.OnPlayButton");
+        Assert.Equal(SCREEN_NAME.LOADING, Game.Shown);
+        Assert.Equal(2, Game.Manager.selectedVehicle);
+    }
 }
