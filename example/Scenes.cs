@@ -43,7 +43,6 @@ public static class Scenes
         Set(buses, "watchVideo", Make("WatchVideo", buses.transform));
         Set(buses, "dialogueBox", Make("DialogueBox", buses.transform));
         buses.Camera = Make("Camera", buses.transform);
-        buses.CameraRotation = buses.Camera.transform;
 
         Screen<ModeSelection>(ui, SCREEN_NAME.MODE_SELECTION);
 
