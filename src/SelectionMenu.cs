@@ -14,7 +14,7 @@ public class SelectionMenu : UIScreen
 
     public GameObject Camera;
     public Transform CameraRotation;
-    float temp;
+    float slide;
 
     public static SelectionMenu Instance { get; set; }
     public override void OnEnable()
@@ -87,7 +87,7 @@ public class SelectionMenu : UIScreen
     public Vector3 positionD = new Vector3(204.6918f, -96.5481f, -106.3582f);
 
     /// <summary>
-    /// temp selects the slide, 1 to 3 forward and 5 to 7 back. lerpTime grows by 3 per second and
+    /// slide selects the camera move, 1 to 3 forward and 5 to 7 back. lerpTime grows by 3 per second and
     /// stops past 1, about a third of a second. Sin eases the end of the move.
     /// </summary>
     private void Update()
@@ -96,32 +96,32 @@ public class SelectionMenu : UIScreen
         {
             return;
         }
-        if (temp == 1)
+        if (slide == 1)
         {
             lerpTime += 3 * Time.deltaTime;
             Camera.transform.position = Vector3.Lerp(positionA, positionB, Mathf.Sin(lerpTime * Mathf.PI * 0.5f));
         }
-        else if (temp == 2)
+        else if (slide == 2)
         {
             lerpTime += 3 * Time.deltaTime;
             Camera.transform.position = Vector3.Lerp(positionB, positionC, Mathf.Sin(lerpTime * Mathf.PI * 0.5f));
         }
-        else if (temp == 3)
+        else if (slide == 3)
         {
             lerpTime += 3 * Time.deltaTime;
             Camera.transform.position = Vector3.Lerp(positionC, positionD, Mathf.Sin(lerpTime * Mathf.PI * 0.5f));
         }
-        if (temp == 5)
+        if (slide == 5)
         {
             lerpTime += 3 * Time.deltaTime;
             Camera.transform.position = Vector3.Lerp(positionD, positionC, Mathf.Sin(lerpTime * Mathf.PI * 0.5f));
         }
-        else if (temp == 6)
+        else if (slide == 6)
         {
             lerpTime += 3 * Time.deltaTime;
             Camera.transform.position = Vector3.Lerp(positionC, positionB, Mathf.Sin(lerpTime * Mathf.PI * 0.5f));
         }
-        else if (temp == 7)
+        else if (slide == 7)
         {
             lerpTime += 3 * Time.deltaTime;
             Camera.transform.position = Vector3.Lerp(positionB, positionA, Mathf.Sin(lerpTime * Mathf.PI * 0.5f));
@@ -133,17 +133,17 @@ public class SelectionMenu : UIScreen
         // There are four buses, index 0 to 3. At the last one, Next does nothing.
         if (vehicleIndex == 0)
         {
-            temp = 1;
+            slide = 1;
             lerpTime = 0;
         }
         else if (vehicleIndex == 1)
         {
-            temp = 2;
+            slide = 2;
             lerpTime = 0;
         }
         else if (vehicleIndex == 2)
         {
-            temp = 3;
+            slide = 3;
             lerpTime = 0;
         }
         else if (vehicleIndex == 3)
@@ -174,17 +174,17 @@ public class SelectionMenu : UIScreen
         Debug.Log(vehicleIndex);
         if (vehicleIndex == 3)
         {
-            temp = 5;
+            slide = 5;
             lerpTime = 0;
         }
         else if (vehicleIndex == 2)
         {
-            temp = 6;
+            slide = 6;
             lerpTime = 0;
         }
         else if (vehicleIndex == 1)
         {
-            temp = 7;
+            slide = 7;
             lerpTime = 0;
         }
         else
