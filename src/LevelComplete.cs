@@ -120,9 +120,8 @@ public class LevelComplete : UIScreen
         PlayerPrefs.SetInt(AppConstants.COINS, PlayerPrefs.GetInt(AppConstants.COINS) + GameManager.CONTROLLER.coinsEarned);
         // Elapsed time is level time minus remaining time. TimeSpan text starts hh:mm:ss, so
         // Substring(3, 5) gives mm:ss; for example, 95 s shows as 01:35.
-        System.TimeSpan t = System.TimeSpan.FromSeconds(GameManager.CONTROLLER.locations[Singleton<GameManager>.Instance.currentLocation - 1].levels[Singleton<GameManager>.Instance.currentLevel - 1].LevelTime - GameManager.TIMER.RemainingTime);
-        string str = t.ToString();
-        completionTime.text = str.Substring(3, 5);
+        System.TimeSpan elapsedTime = System.TimeSpan.FromSeconds(GameManager.CONTROLLER.locations[Singleton<GameManager>.Instance.currentLocation - 1].levels[Singleton<GameManager>.Instance.currentLevel - 1].LevelTime - GameManager.TIMER.RemainingTime);
+        completionTime.text = elapsedTime.ToString().Substring(3, 5);
         coins.text = GameManager.CONTROLLER.coinsEarned.ToString();
     }
 
