@@ -87,8 +87,8 @@ public class SelectionMenu : UIScreen
     public Vector3 positionD = new Vector3(204.6918f, -96.5481f, -106.3582f);
 
     /// <summary>
-    /// slide selects the camera move, 1 to 3 forward and 5 to 7 back. lerpTime grows by 3 per second and
-    /// stops past 1, about a third of a second. Sin eases the end of the move.
+    /// slide selects the camera move, 1 to 3 forward and 5 to 7 back. lerpTime grows by 3 per
+    /// second and stops past 1, about a third of a second. Sin eases the end of the move.
     /// </summary>
     private void Update()
     {
