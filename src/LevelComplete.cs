@@ -22,15 +22,15 @@ public class LevelComplete : UIScreen
     {
         base.OnEnable();
         MiniMap.SetActive(false);
-        GameManager.TIMER.StopCoroutine(GameManager.TIMER.StartTime());
+        GameManager.TIMER.StopAllCoroutines();
         // Level 10 is the last one, so Next is hidden.
         if (Singleton<GameManager>.Instance.currentLevel == 10)
         {
             transform.Find("DialogueBG").Find("Next").gameObject.SetActive(false);
         }
         // The saved LEVEL array holds the highest unlocked level for each location. It is
-        // rewritten only when the finished level is at or below that value.
-        if (Singleton<GameManager>.Instance.currentLevel <= PlayerPrefsX.GetIntArray(AppConstants.LEVEL)[Singleton<GameManager>.Instance.currentLocation - 1])
+        // rewritten only when the finished level is at or above that value, so a replay keeps it.
+        if (Singleton<GameManager>.Instance.currentLevel >= PlayerPrefsX.GetIntArray(AppConstants.LEVEL)[Singleton<GameManager>.Instance.currentLocation - 1])
         {
             // Every entry gets the same value, so an unlock applies to all locations together. For
             // example, finishing level 3 stores ten 4s.

@@ -139,6 +139,8 @@ public class GameplayTests
         Assert.InRange(PlayerPrefs.GetInt(AppConstants.LEVEL_REMAINING_TIME + 5), 113, 114);
         Assert.Equal(140, PlayerPrefs.GetInt(AppConstants.COINS));
         Assert.Equal("01:35", Label("DialogueBG/Time"));
+        Game.Run("wait 5");
+        Assert.InRange(Game.Manager.levelRemainingTime, 113, 114);
         Assert.True(Game.Visible("DialogueBG/Next"));
         Game.Run("LevelComplete.OnNextButton", "");
         Assert.Equal(6, Game.Manager.currentLevel);
@@ -148,6 +150,9 @@ public class GameplayTests
         Game.Manager.currentLevel = 10;
         Game.Run("UIManager.Show LEVEL_COMPLETE");
         Assert.False(Game.Visible("DialogueBG/Next"));
+        Assert.Equal(new[] { 10, 10, 10, 10, 10, 10, 10, 10, 10, 10 }, PlayerPrefsX.GetIntArray(AppConstants.LEVEL));
+        Game.Manager.currentLevel = 3;
+        Game.Run("UIManager.Show LEVEL_COMPLETE");
         Assert.Equal(new[] { 10, 10, 10, 10, 10, 10, 10, 10, 10, 10 }, PlayerPrefsX.GetIntArray(AppConstants.LEVEL));
     }
 

@@ -137,7 +137,7 @@ namespace UnityEngine
             routines.RemoveAll(r => r.enumerator == routine);
         }
 
-        internal void StopAllCoroutines()
+        public void StopAllCoroutines()
         {
             routines.Clear();
         }
