@@ -21,9 +21,10 @@ public class SelectionMenu : UIScreen
     {
         Debug.Log(vehicleIndex);
         base.OnEnable();
-        // The camera returns to its start spot on every open, but vehicleIndex keeps the last bus
-        // shown.
+        // The camera returns to its start spot on every open, and the picker to the first bus.
         Camera.transform.position = new Vector3(186.3f, -97.32f, -106.05f);
+        vehicleIndex = 0;
+        slide = 0;
         GameManager.isVideoShown = false;
         foreach (var item in selectionVehicles)
         {
@@ -99,32 +100,32 @@ public class SelectionMenu : UIScreen
         if (slide == 1)
         {
             lerpTime += 3 * Time.deltaTime;
-            Camera.transform.position = Vector3.Lerp(positionA, positionB, Mathf.Sin(lerpTime * Mathf.PI * 0.5f));
+            Camera.transform.position = Vector3.Lerp(positionA, positionB, Mathf.Sin(Mathf.Min(lerpTime, 1) * Mathf.PI * 0.5f));
         }
         else if (slide == 2)
         {
             lerpTime += 3 * Time.deltaTime;
-            Camera.transform.position = Vector3.Lerp(positionB, positionC, Mathf.Sin(lerpTime * Mathf.PI * 0.5f));
+            Camera.transform.position = Vector3.Lerp(positionB, positionC, Mathf.Sin(Mathf.Min(lerpTime, 1) * Mathf.PI * 0.5f));
         }
         else if (slide == 3)
         {
             lerpTime += 3 * Time.deltaTime;
-            Camera.transform.position = Vector3.Lerp(positionC, positionD, Mathf.Sin(lerpTime * Mathf.PI * 0.5f));
+            Camera.transform.position = Vector3.Lerp(positionC, positionD, Mathf.Sin(Mathf.Min(lerpTime, 1) * Mathf.PI * 0.5f));
         }
         if (slide == 5)
         {
             lerpTime += 3 * Time.deltaTime;
-            Camera.transform.position = Vector3.Lerp(positionD, positionC, Mathf.Sin(lerpTime * Mathf.PI * 0.5f));
+            Camera.transform.position = Vector3.Lerp(positionD, positionC, Mathf.Sin(Mathf.Min(lerpTime, 1) * Mathf.PI * 0.5f));
         }
         else if (slide == 6)
         {
             lerpTime += 3 * Time.deltaTime;
-            Camera.transform.position = Vector3.Lerp(positionC, positionB, Mathf.Sin(lerpTime * Mathf.PI * 0.5f));
+            Camera.transform.position = Vector3.Lerp(positionC, positionB, Mathf.Sin(Mathf.Min(lerpTime, 1) * Mathf.PI * 0.5f));
         }
         else if (slide == 7)
         {
             lerpTime += 3 * Time.deltaTime;
-            Camera.transform.position = Vector3.Lerp(positionB, positionA, Mathf.Sin(lerpTime * Mathf.PI * 0.5f));
+            Camera.transform.position = Vector3.Lerp(positionB, positionA, Mathf.Sin(Mathf.Min(lerpTime, 1) * Mathf.PI * 0.5f));
         }
     }
     public void OnNavigateNextButton()

@@ -134,6 +134,9 @@ public class MenuTests
         Game.Run("SelectionMenu.OnNavigatePreviousButton", "SelectionMenu.OnNavigatePreviousButton", "SelectionMenu.OnNavigatePreviousButton", "wait 1");
         Assert.Equal(184.69f, camera.position.x, 0.01f);
         Assert.False(Game.Visible("Lock"));
+        Game.Run("SelectionMenu.OnNavigateNextButton", "SelectionMenu.OnBackButton", "LevelSelection.OnLevelButton 1", "wait 1");
+        Assert.True(Game.Visible("Bus1") && !Game.Visible("Bus2"));
+        Assert.Equal(186.3f, camera.position.x, 0.01f);
         Game.Run("SelectionMenu.OnPlayButton");
         Assert.Equal(1, Game.Manager.selectedVehicle);
         Assert.Equal(SCREEN_NAME.LOADING, Game.Shown);

@@ -43,6 +43,11 @@ namespace UnityEngine
             return (float)Math.Sin(f);
         }
 
+        public static float Min(float a, float b)
+        {
+            return Math.Min(a, b);
+        }
+
         public static int RoundToInt(float f)
         {
             return (int)Math.Round(f);
