@@ -64,7 +64,7 @@ public class GamePlayUI : UIScreen
             moodImage.sprite = happy;
 
         }
-        else if ((GameManager.TIMER.RemainingTime / totalTime) > 0.4 && (GameManager.TIMER.RemainingTime / totalTime) < 0.6)
+        else if ((GameManager.TIMER.RemainingTime / totalTime) > 0.4 && (GameManager.TIMER.RemainingTime / totalTime) <= 0.6)
         {
             moodImage.sprite = straight;
         }
